@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Host
+{
+    /// <summary>
+    /// Builds each scene as ../shared/GAME.md lists it: its components in order, their public
+    /// fields of engine types filled with new objects named after the field (a field of the same
+    /// name in two components is one object), and the few links that a name can't express.
+    /// </summary>
+    public static class Scenes
+    {
+        public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
+        {
+            ["起始畫面"] = new[] { "資料存檔", "讀取資料", "怪物", "起始畫面按鈕", "dontdestroyme" },
+            ["人物選單"] = new[] { "人物選單按鈕", "拖曳", "拖曳", "拖曳", "拖曳", "拖曳" },
+            ["說明"] = new[] { "說明按鈕設置" },
+            ["素材來源"] = new[] { "素材來源腳本" },
+            ["開頭過場"] = new[] { "開頭過場" },
+            ["遊戲畫面"] = new[] { "方向鍵", "LevelGeneration", "進階地圖載入", "遊戲畫面按鈕", "角色設定", "自動儲存", "遺落的紙" },
+            ["戰鬥場景"] = new[] { "戰鬥按鈕設置", "技能按鍵設定", "遺落的紙" },
+            ["陷阱"] = new[] { "陷阱按鈕設置" },
+            ["噴泉"] = new[] { "噴泉按鈕設置" },
+            ["特殊事件"] = new[] { "特殊事件按鈕設置" },
+            ["換層"] = new[] { "換層" },
+            ["結局"] = new[] { "結局" },
+            ["GAME OVER"] = new[] { "over" },
+        };
+
+        /// <summary>技能按鍵設定's aim table: the local x of each monster image.</summary>
+        static readonly float[] MonsterX = { 20, 70, 120, 150, 200, 250, 160 };
+
+        static readonly Assembly Game = typeof(資料存檔).Assembly;
+
+        public static List<MonoBehaviour> Build(string scene)
+        {
+            if (!Table.TryGetValue(scene, out string[] classes)) throw new ArgumentException("no scene " + scene);
+            var shared = new Dictionary<string, UnityEngine.Object>();
+            var made = new List<MonoBehaviour>();
+            foreach (string cls in classes)
+            {
+                Type type = Game.GetType(cls) ?? throw new InvalidOperationException("no class " + cls);
+                if (cls == "dontdestroyme" && Engine.Objects.Any(g => g.GetComponent<dontdestroyme>() != null)) continue;
+                // 遺落的紙 sits on the window it pages, each 拖曳 on the description panel it drags.
+                GameObject owner = cls == "遺落的紙" ? (GameObject)shared["Paper_Windows"]
+                    : cls == "拖曳" ? (GameObject)shared["Description" + made.Count] : new GameObject(cls);
+                if (cls == "dontdestroyme") owner.AddComponent<AudioSource>();
+                MonoBehaviour script = (MonoBehaviour)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(owner, null);
+                made.Add(script);
+                Fill(script, shared);
+            }
+            Wire(scene, made, shared);
+            return made;
+        }
+
+        static void Fill(MonoBehaviour script, Dictionary<string, UnityEngine.Object> shared)
+        {
+            foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+            {
+                Type t = f.FieldType;
+                if (t.IsArray && typeof(UnityEngine.Object).IsAssignableFrom(t.GetElementType()) && t.GetArrayRank() == 1)
+                {
+                    Array old = (Array)f.GetValue(script);
+                    Array array = Array.CreateInstance(t.GetElementType(), old == null ? 0 : old.Length);
+                    for (int i = 0; i < array.Length; i++) array.SetValue(Make(f.Name + "[" + i + "]", t.GetElementType(), shared), i);
+                    f.SetValue(script, array);
+                }
+                else if (typeof(UnityEngine.Object).IsAssignableFrom(t) && f.GetValue(script) == null)
+                    f.SetValue(script, Make(f.Name, t, shared));
+            }
+        }
+
+        static UnityEngine.Object Make(string name, Type type, Dictionary<string, UnityEngine.Object> shared)
+        {
+            if (!shared.TryGetValue(name, out UnityEngine.Object o))
+            {
+                if (type == typeof(Sprite) || type == typeof(AudioClip)) o = (UnityEngine.Object)Activator.CreateInstance(type);
+                else
+                {
+                    GameObject g = new GameObject(name);
+                    o = g;
+                    if (typeof(Component).IsAssignableFrom(type) && !typeof(Transform).IsAssignableFrom(type))
+                        typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(g, null);
+                }
+                o.name = name;
+                shared[name] = o;
+            }
+            GameObject go = o as GameObject;
+            if (go == null || type == typeof(GameObject)) return o;
+            return type == typeof(Transform) || type == typeof(RectTransform) ? go.transform : go.GetComponent(type);
+        }
+
+        static T Field<T>(MonoBehaviour script, string name) where T : class
+        {
+            return (T)script.GetType().GetField(name).GetValue(script);
+        }
+
+        static void Set(MonoBehaviour script, string name, object value)
+        {
+            script.GetType().GetField(name).SetValue(script, value);
+        }
+
+        static void Wire(string scene, List<MonoBehaviour> made, Dictionary<string, UnityEngine.Object> shared)
+        {
+            switch (scene)
+            {
+                case "人物選單":
+                    for (int i = 0; i < 5; i++) Set(made[i + 1], "Description", shared["Description" + (i + 1)]);
+                    break;
+                case "遊戲畫面":
+                    MonoBehaviour loader = made.First(b => b.GetType().Name == "進階地圖載入");
+                    ((GameObject)shared["Character"]).SetActive(false);
+                    Engine.Remove((GameObject)shared["Character"]);
+                    Set(loader, "Character", GameObject.Prefab("Character"));
+                    break;
+                case "戰鬥場景":
+                    foreach (string field in new[] { "Monster_Buff_Field", "Character_Buff_Field" })
+                        foreach (Transform holder in Field<Transform[]>(made[0], field))
+                            for (int i = 0; i < 7; i++)
+                                new GameObject(holder.name + "." + i).AddComponent<Image>().transform.SetParent(holder);
+                    Image[] monsters = Field<Image[]>(made[0], "Monster");
+                    for (int i = 0; i < 7; i++) monsters[i].transform.localPosition = new Vector3(MonsterX[i], 0, 0);
+                    break;
+            }
+        }
+    }
+}

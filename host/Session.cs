@@ -1,0 +1,198 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Host
+{
+    /// <summary>
+    /// Does the engine's part for the game's scripts: builds each scene (Scenes), runs the frame
+    /// loop with a fixed time step and turns typed commands into clicks.
+    /// </summary>
+    public class Session
+    {
+        public const float Step = 0.02f;
+        public string Scene { get; private set; }
+        /// <summary>What the scripts threw; Unity logs it and goes on with the frame.</summary>
+        public readonly List<string> Errors = new List<string>();
+
+        public void Start()
+        {
+            Engine.Reset();
+            Load("起始畫面");
+            Frame();
+        }
+
+        /// <summary>Runs one command, then one frame.</summary>
+        public void Execute(string line)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#")) return;
+            string[] words = line.Split(new[] { ' ' }, 2);
+            string rest = words.Length > 1 ? words[1].Trim() : "";
+            switch (words[0])
+            {
+                case "call": Call(rest); break;
+                case "gui": Engine.Clicks.Add(rest); break;
+                case "wait": Wait(float.Parse(rest, CultureInfo.InvariantCulture)); return;
+                case "mouse":
+                    string[] xy = rest.Split(' ');
+                    Input.mousePosition = new Vector3(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture), 0);
+                    break;
+                case "show": Show(rest); return;
+                case "seed": UnityEngine.Random.InitState(int.Parse(rest)); return;
+                default: Console.WriteLine("? " + line); return;
+            }
+            Frame();
+        }
+
+        public void Wait(float seconds)
+        {
+            for (int i = 0, n = (int)Math.Round(seconds / Step); i < n; i++) Frame();
+        }
+
+        /// <summary>The behaviours that get messages: enabled, on active objects, in creation order.</summary>
+        IEnumerable<MonoBehaviour> Live()
+        {
+            return Engine.Objects.ToList().Where(g => !g.destroyed() && g.activeInHierarchy)
+                .SelectMany(g => g.Components.OfType<MonoBehaviour>().ToList()).Where(b => b.enabled);
+        }
+
+        public void Frame()
+        {
+            Time.deltaTime = Step;
+            foreach (MonoBehaviour b in Live().Where(b => !b.Started).ToList())
+            {
+                b.Started = true;
+                Send(b, "Start");
+            }
+            foreach (var due in Engine.Invokes.Where(i => i.due <= Engine.Now + Step / 2).ToList())
+            {
+                Engine.Invokes.Remove(due);
+                if (!due.target.gameObject.destroyed()) Send(due.target, due.method);
+            }
+            foreach (MonoBehaviour b in Live().ToList()) if (b.enabled && !b.gameObject.destroyed()) Send(b, "Update");
+            Engine.BeginGui();
+            foreach (MonoBehaviour b in Live().ToList()) if (!b.gameObject.destroyed()) Send(b, "OnGUI");
+            Engine.EndGui();
+            Engine.FlushDestroyed();
+            Engine.Now += Step;
+            if (Engine.SceneToLoad != null)
+            {
+                string next = Engine.SceneToLoad;
+                Engine.SceneToLoad = null;
+                Load(next);
+            }
+        }
+
+        void Send(MonoBehaviour b, string message)
+        {
+            try { Engine.Send(b, message); }
+            catch (TargetInvocationException e) { Report(b.GetType().Name + "." + message, e.InnerException); }
+        }
+
+        void Report(string where, Exception e)
+        {
+            string text = where + ": " + e.GetType().Name + ": " + e.Message;
+            Errors.Add(text);
+            Console.WriteLine("! " + text);
+        }
+
+        void Load(string name)
+        {
+            foreach (GameObject g in Engine.Objects.Where(g => g.transform.parent == null && !g.Kept).ToList()) Engine.Remove(g);
+            Engine.PendingDestroy.Clear();
+            Scene = name;
+            Console.WriteLine("== " + name);
+            Engine.Building = true;
+            List<MonoBehaviour> made;
+            try { made = Scenes.Build(name); }
+            finally { Engine.Building = false; }
+            foreach (MonoBehaviour b in made)
+                if (b.gameObject.activeInHierarchy)
+                {
+                    try { Engine.Enable(b); }
+                    catch (TargetInvocationException e) { Report(b.GetType().Name + ".Awake", e.InnerException); }
+                }
+        }
+
+        /// <summary>call Class.Method [arg], or Class[i].Method where the scene holds several.</summary>
+        void Call(string text)
+        {
+            string[] words = text.Split(new[] { ' ' }, 2);
+            string target = words[0], arg = words.Length > 1 ? words[1] : null;
+            int dot = target.LastIndexOf('.');
+            string cls = target.Substring(0, dot), method = target.Substring(dot + 1);
+            int index = 0;
+            if (cls.EndsWith("]"))
+            {
+                int open = cls.IndexOf('[');
+                index = int.Parse(cls.Substring(open + 1, cls.Length - open - 2));
+                cls = cls.Substring(0, open);
+            }
+            MonoBehaviour[] found = Engine.Objects.Where(g => !g.destroyed()).SelectMany(g => g.Components.OfType<MonoBehaviour>())
+                .Where(b => b.GetType().Name == cls).ToArray();
+            if (index >= found.Length) { Console.WriteLine("? no " + cls + " in " + Scene); return; }
+            MonoBehaviour script = found[index];
+            if (!script.gameObject.activeInHierarchy) { Console.WriteLine("? " + cls + " is hidden"); return; }
+            MethodInfo m = script.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
+                .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
+            if (m == null) { Console.WriteLine("? no " + cls + "." + method); return; }
+            object[] args = arg == null ? new object[0] : new[] { Argument(m.GetParameters()[0].ParameterType, arg) };
+            try { m.Invoke(script, args); }
+            catch (TargetInvocationException e) { Report(cls + "." + method, e.InnerException); }
+        }
+
+        object Argument(Type type, string text)
+        {
+            if (type == typeof(int)) return int.Parse(text);
+            if (type == typeof(float)) return float.Parse(text, CultureInfo.InvariantCulture);
+            if (type == typeof(string)) return text;
+            GameObject g = Find(text);
+            if (g == null) throw new ArgumentException("no object " + text);
+            return type == typeof(GameObject) ? g : (object)g.GetComponent(type);
+        }
+
+        public GameObject Find(string name)
+        {
+            return Engine.Objects.FirstOrDefault(g => g.name == name && !g.destroyed());
+        }
+
+        void Show(string name)
+        {
+            if (name.Length > 0)
+            {
+                GameObject g = Find(name);
+                if (g == null) { Console.WriteLine("? no " + name); return; }
+                Console.WriteLine(name + ": " + (g.activeInHierarchy ? "active" : "hidden") + " at " + g.transform.position);
+                foreach (Component c in g.Components)
+                {
+                    if (c is Text t) Console.WriteLine("  text: " + t.text);
+                    if (c is Image i) Console.WriteLine("  sprite: " + (i.sprite == null ? "none" : i.sprite.name) + ", color " + i.color);
+                    if (c is SpriteRenderer r) Console.WriteLine("  color " + r.color);
+                    if (c is Selectable s) Console.WriteLine("  " + (s.interactable && s.enabled ? "on" : "off") + (s is Slider sl ? ", value " + sl.value + "/" + sl.maxValue : ""));
+                }
+                return;
+            }
+            Console.WriteLine("-- " + Scene);
+            foreach (GameObject g in Engine.Objects.Where(g => g.activeInHierarchy))
+            {
+                Text t = g.GetComponent<Text>();
+                if (t != null && t.text.Length > 0) Console.WriteLine("[" + g.name + "] " + t.text);
+            }
+            string buttons = string.Join(" ", Engine.Objects.Where(g => g.activeInHierarchy)
+                .Select(g => g.GetComponent<Button>()).Where(b => b != null)
+                .Select(b => b.name + (b.interactable && b.enabled ? "" : "(off)")));
+            if (buttons.Length > 0) Console.WriteLine("buttons: " + buttons);
+            if (Engine.GuiButtons.Count > 0) Console.WriteLine("gui: " + string.Join(" | ", Engine.GuiButtons));
+        }
+    }
+
+    static class Extensions
+    {
+        public static bool destroyed(this GameObject g) { return !Engine.Objects.Contains(g); }
+    }
+}

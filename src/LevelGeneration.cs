@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LevelGeneration : MonoBehaviour
+{
+    public static int numberOfRooms = 40;
+}
