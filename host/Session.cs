@@ -23,7 +23,7 @@ namespace Host
         {
             Engine.Reset();
             Load("起始畫面");
-            Frame();
+            StartNew();
         }
 
         /// <summary>Runs one command, then one frame.</summary>
@@ -64,11 +64,7 @@ namespace Host
         public void Frame()
         {
             Time.deltaTime = Step;
-            foreach (MonoBehaviour b in Live().Where(b => !b.Started).ToList())
-            {
-                b.Started = true;
-                Send(b, "Start");
-            }
+            StartNew();
             foreach (var due in Engine.Invokes.Where(i => i.due <= Engine.Now + Step / 2).ToList())
             {
                 Engine.Invokes.Remove(due);
@@ -85,6 +81,17 @@ namespace Host
                 string next = Engine.SceneToLoad;
                 Engine.SceneToLoad = null;
                 Load(next);
+                StartNew();
+            }
+        }
+
+        /// <summary>Start, before a behaviour's first Update and before the player can click.</summary>
+        void StartNew()
+        {
+            foreach (MonoBehaviour b in Live().Where(b => !b.Started).ToList())
+            {
+                b.Started = true;
+                Send(b, "Start");
             }
         }
 

@@ -39,6 +39,15 @@ public sealed class Play : IDisposable
 
     public string Output { get { return output.ToString(); } }
 
+    /// <summary>Opens a scene as the scripts open it (SceneManager.LoadScene), for a room set up by the test.</summary>
+    public string Enter(string scene)
+    {
+        int from = output.GetStringBuilder().Length;
+        UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
+        Session.Frame();
+        return output.ToString().Substring(from);
+    }
+
     /// <summary>Title → character select with five different classes → the map.</summary>
     public string NewGame(params int[] classes)
     {
