@@ -208,8 +208,8 @@ namespace UnityEngine
 
         public void SetAsLastSibling()
         {
+            // Sibling order is drawing order; the stand-in draws nothing, so only child lists keep it.
             if (parentTransform != null) { parentTransform.children.Remove(this); parentTransform.children.Add(this); }
-            else if (Engine.Objects.Remove(gameObject)) Engine.Objects.Add(gameObject);
         }
     }
 

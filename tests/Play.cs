@@ -24,6 +24,7 @@ public sealed class Play : IDisposable
         方向鍵.isHaveClone = false;
         資料存檔.BGN_stop = 0;
         資料存檔.BGM_ON_or_OFF = false;
+        資料存檔.BGM_Scene = 0;
         讀取資料.ContinueGame = 0;
         UnityEngine.Random.InitState(seed);
         Session.Start();
@@ -54,7 +55,7 @@ public sealed class Play : IDisposable
         if (classes.Length == 0) classes = new[] { 0, 1, 2, 3, 4 };
         Run("call 起始畫面按鈕.OnNewGame");
         for (int i = 0; i < 5; i++) Run("call 人物選單按鈕.ConsoleResult" + (i + 1) + " " + classes[i]);
-        return Run("call 人物選單按鈕.OnStartGame", "call 開頭過場.In");
+        return Run("call 人物選單按鈕.OnStartGame", "call 開頭過場.In", "wait 0.1");
     }
 
     public void Dispose()
