@@ -90,7 +90,7 @@ btn_text.text = "進入戰鬥";
 
             what_event++;
         }
-        else if (what_event == 3 || what_event == 7)
+        else if (what_event == 3 || what_event == 6)
         {
             SceneManager.LoadScene("起始畫面");
         }

@@ -234,7 +234,6 @@ public class 陷阱按鈕設置 : MonoBehaviour
                 all_value.text = "全體數值相加 =  0 ";
                 for (int i = 0; i < 5; i++)
                 {
-                    // The MP value is added to the roll when checking the threshold of 20.
                     Judging_ability_value[i] = 資料存檔.Character_MP[i];
                     Character_Add_Text[i].text = 資料存檔.Character_MP[i] + "";
                 }
@@ -326,7 +325,7 @@ public class 陷阱按鈕設置 : MonoBehaviour
                 Trap_narrative.text = "空間牢籠：" +
                     "\n　進入房間時觸發隱藏的魔法陣，角色被拖進不同的空間內，只能由內部破壞。" +
                     "\n　所有角色進行魔力判定，擲1顆12面股" +
-                    "\n　單體角色知識 + 擲出數值 > 9 成功逃出" +
+                    "\n　單體角色魔力 + 擲出數值 > 9 成功逃出" +
                     "\n　反之失敗，魔法反彈，角色 HP -2" +
                     "\n　　*如果失敗必須重新判斷直到成功*";
                 for (int i = 0; i < 5; i++)
@@ -418,7 +417,7 @@ public class 陷阱按鈕設置 : MonoBehaviour
                 number = Random.Range(0, 100);
                 Character_Throw_Text.text = number+"";
                 Character_Add_Text.text = "-1MP";
-                if (number + Judging_ability_value <= 20)
+                if (number <= 20)
                 {
                     Character_result_Text.text = "失敗";
                     // Success and failure both return 2, so Update charges the MP either way and
@@ -502,8 +501,7 @@ public class 陷阱按鈕設置 : MonoBehaviour
                 number = Random.Range(1, 13);
                 Character_Throw_Text.text = number + "";
                 Character_Add_Text.text = (number + Judging_ability_value) + "";
-                // The check here uses 12.
-                if (number + Judging_ability_value <= 12)
+                if (number + Judging_ability_value <= 14)
                 {
                     Character_result_Text.text = "失敗";
                     Completed = 0;
@@ -603,9 +601,9 @@ public class 陷阱按鈕設置 : MonoBehaviour
                 all += number[i] + Judging_ability_value[i];
             }
             all_value.text = "全體數值相加 =  " + all;
-            // The all-zero completed check keeps the -3 from repeating every frame once the flags
-            // are set to 1.
-            if (all <= 40 && completed[0] == 0 && completed[1] == 0 && completed[2] == 0 && completed[3] == 0 && completed[4] == 0)
+            // Leave turns 1 the frame after the flags are set to 1, which keeps the -3 from
+            // repeating every frame; a dead hero's flag is already 1.
+            if (all <= 40 && Leave == 0)
             {
                 for (int i = 0; i < 5; i++)
                 {
@@ -747,7 +745,7 @@ public class 陷阱按鈕設置 : MonoBehaviour
                 all += number[i] + Judging_ability_value[i];
             }
             all_value.text = "全體數值相加 =  " + all;
-            if (all <= 38 && completed[0] == 0 && completed[1] == 0 && completed[2] == 0 && completed[3] == 0 && completed[4] == 0)
+            if (all <= 38 && Leave == 0)
             {
                 for (int i = 0; i < 5; i++)
                 {
@@ -835,7 +833,7 @@ public class 陷阱按鈕設置 : MonoBehaviour
             {
                 if (Character_result_Text[i].text.Contains("失敗") && completed[i] == 0)
                 {
-                    資料存檔.Character_HP[i] -= 4;
+                    資料存檔.Character_HP[i] -= 1;
                     資料存檔.Character_MP[i] -= 3;
                     completed[i] = 2;
                 }

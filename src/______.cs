@@ -334,7 +334,7 @@ public class 人物選單按鈕 : MonoBehaviour
         資料存檔.Map_x = 0;
         資料存檔.Map_y = 0;
         資料存檔.execution = 1;
-        for (int i = 1; i < 12; i++)
+        for (int i = 1; i < 13; i++)
         {
             資料存檔.Floor_explore[i] = 0;
         }

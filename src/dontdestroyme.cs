@@ -36,7 +36,7 @@ public class dontdestroyme : MonoBehaviour
             }
             else if (資料存檔.BGM_Scene == 5 || 資料存檔.BGM_Scene == 2)
             {
-                GetComponent<AudioSource>().clip = audios[5];
+                GetComponent<AudioSource>().clip = audios[4];
                 GetComponent<AudioSource>().Play();
             }
             資料存檔.BGM_ON_or_OFF = false;
@@ -81,7 +81,7 @@ public class dontdestroyme : MonoBehaviour
             }
             else if (資料存檔.BGM_Scene == 5)
             {
-                GetComponent<AudioSource>().clip = audios[5];
+                GetComponent<AudioSource>().clip = audios[4];
                 GetComponent<AudioSource>().Play();
             }
         }
