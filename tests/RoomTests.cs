@@ -122,7 +122,6 @@ public class RoomTests
     [Fact]
     public void MusicTitleTrackOffOnAndMapTrack()
     {
-        資料存檔.BGM_Scene = 0;
         using (Play play = new Play())
         {
             Assert.Contains("♪ audios[0]", play.Run("wait 0.02"));
@@ -136,9 +135,9 @@ public class RoomTests
     [Fact]
     public void BossTrackIsChosenAgainWithoutError()
     {
-        資料存檔.BGM_Scene = 5;   // the boss track is wanted and nothing plays (a track has ended)
         using (Play play = new Play())
         {
+            資料存檔.BGM_Scene = 5;   // the boss track is wanted and nothing plays (a track has ended)
             Assert.Contains("♪ audios[4]", play.Run("wait 0.02"));
             play.Run("call 起始畫面按鈕.OnMusic");
             Assert.Contains("♪ audios[4]", play.Run("call 起始畫面按鈕.OnMusic"));

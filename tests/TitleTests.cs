@@ -66,16 +66,6 @@ public class TitleTests
     }
 
     [Fact]
-    public void MusicSwitchStopsAndResumes()
-    {
-        using (Play play = new Play())
-        {
-            Assert.Contains("♪ (stopped)", play.Run("call 起始畫面按鈕.OnMusic"));
-            Assert.Contains("♪ audios[0]", play.Run("call 起始畫面按鈕.OnMusic"));
-        }
-    }
-
-    [Fact]
     public void HelpAndCreditsOpenAndReturn()
     {
         using (Play play = new Play())
