@@ -12,7 +12,7 @@ namespace Host
     /// Does the engine's part for the game's scripts: builds each scene (Scenes), runs the frame
     /// loop with a fixed time step and turns typed commands into clicks.
     /// </summary>
-    public class Session
+    public partial class Session
     {
         public const float Step = 0.02f;
         public string Scene { get; private set; }
@@ -190,11 +190,59 @@ namespace Host
                 Text t = g.GetComponent<Text>();
                 if (t != null && t.text.Length > 0) Console.WriteLine("[" + g.name + "] " + t.text);
             }
+            Draw();
             string buttons = string.Join(" ", Engine.Objects.Where(g => g.activeInHierarchy)
                 .Select(g => g.GetComponent<Button>()).Where(b => b != null)
                 .Select(b => b.name + (b.interactable && b.enabled ? "" : "(off)")));
             if (buttons.Length > 0) Console.WriteLine("buttons: " + buttons);
             if (Engine.GuiButtons.Count > 0) Console.WriteLine("gui: " + string.Join(" | ", Engine.GuiButtons));
+        }
+    }
+
+    partial class Session
+    {
+        /// <summary>
+        /// The renderer's part, in text: the active sprites laid out by position, one letter a
+        /// colour (a faint one is '?'), and '@' for a bare marker object beside them standing on one.
+        /// </summary>
+        void Draw()
+        {
+            var sprites = Engine.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<SpriteRenderer>()).Where(r => r != null).ToList();
+            if (sprites.Count == 0) return;
+            float unit = Gap(sprites.Select(r => r.transform.position.x)), unitY = Gap(sprites.Select(r => r.transform.position.y));
+            float left = sprites.Min(r => r.transform.position.x), bottom = sprites.Min(r => r.transform.position.y);
+            int Col(Vector3 p) { return (int)Math.Round((p.x - left) / unit); }
+            int Row(Vector3 p) { return (int)Math.Round((p.y - bottom) / unitY); }
+            int width = sprites.Max(r => Col(r.transform.position)) + 1, height = sprites.Max(r => Row(r.transform.position)) + 1;
+            char[,] grid = new char[width, height];
+            var legend = new List<string>();
+            foreach (SpriteRenderer r in sprites)
+            {
+                string key = r.color.a < 0.5f ? null : r.color.ToString();
+                if (key != null && !legend.Contains(key)) legend.Add(key);
+                grid[Col(r.transform.position), Row(r.transform.position)] = key == null ? '?' : (char)('A' + legend.IndexOf(key));
+            }
+            foreach (GameObject g in Engine.Objects.Where(g => g.activeInHierarchy && g.Components.Count() == 1
+                && g.transform.parent != null && g.transform.parent == sprites[0].transform.parent))
+            {
+                int c = Col(g.transform.position), r = Row(g.transform.position);
+                if (c >= 0 && c < width && r >= 0 && r < height && grid[c, r] != '\0') grid[c, r] = '@';
+            }
+            for (int y = height - 1; y >= 0; y--)
+            {
+                var line = new System.Text.StringBuilder();
+                for (int x = 0; x < width; x++) line.Append(grid[x, y] == '\0' ? ' ' : grid[x, y]);
+                Console.WriteLine("  " + line.ToString().TrimEnd());
+            }
+            for (int i = 0; i < legend.Count; i++) Console.WriteLine("  " + (char)('A' + i) + " " + legend[i]);
+        }
+
+        static float Gap(IEnumerable<float> values)
+        {
+            float[] v = values.Distinct().OrderBy(f => f).ToArray();
+            float gap = float.MaxValue;
+            for (int i = 1; i < v.Length; i++) gap = Math.Min(gap, v[i] - v[i - 1]);
+            return gap == float.MaxValue ? 1 : gap;
         }
     }
 
