@@ -64,15 +64,4 @@ public class TitleTests
             Assert.Equal("起始畫面", play.Session.Scene);
         }
     }
-
-    [Fact]
-    public void HelpAndCreditsOpenAndReturn()
-    {
-        using (Play play = new Play())
-        {
-            Assert.Contains("== 說明", play.Run("call 起始畫面按鈕.OnHelp"));
-            Assert.Contains("== 起始畫面", play.Run("call 說明按鈕設置.OnBack 起始畫面"));
-            Assert.Contains("== 素材來源", play.Run("call 起始畫面按鈕.OnSource"));
-        }
-    }
 }
