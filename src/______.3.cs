@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 /// Battle screen controller. The static Stop field drives the battle. At 0 the turn bars advance.
 /// At 1 the player picks an action. At 3 the player's turn is closing. At -1 a monster runs its
 /// melee animation. At -2 the screen waits after an effect. At -3 a help dialog is open. At 4 the
-/// battle is won.
+/// battle is won or the whole party is dead.
 /// </summary>
 public class 戰鬥按鈕設置 : MonoBehaviour
 {
@@ -504,7 +504,7 @@ public class 戰鬥按鈕設置 : MonoBehaviour
                 }
             }
         }
-        if (ROOM == 4)
+        if (ROOM == 4 || Paper_BOSS == 12 && Floor_BOSS == 12)
         {
             if (Monster_HP[6].value <= 0)
             {
@@ -520,8 +520,10 @@ public class 戰鬥按鈕設置 : MonoBehaviour
         }
         if (資料存檔.Character_Dead[0] == 1 && 資料存檔.Character_Dead[1] == 1 && 資料存檔.Character_Dead[2] == 1 && 資料存檔.Character_Dead[3] == 1 && 資料存檔.Character_Dead[4] == 1)
         {
-            // Triggered on every frame while the whole party is dead. Each frame queues another
-            // GAME_OVER call, and the first one loads the scene.
+            // Triggered on every frame while the whole party is dead. The bars stop, as on a win,
+            // so no monster looks for a living target. Each frame queues another GAME_OVER call,
+            // and the first one loads the scene.
+            Stop = 4;
             Invoke("GAME_OVER", 2f);
         }
         //判斷（窗戶勝利條件）
@@ -636,13 +638,11 @@ public class 戰鬥按鈕設置 : MonoBehaviour
                     if (Monster[Executive_Monster].rectTransform.anchoredPosition.Equals(Character_Attack_position))
                     {
                         // Only bosses 3, 5, 7, 9 and 11 use this melee path for skills, each with
-                        // its own hit effect. Boss 3 clears the flag here and the others clear it
-                        // when the monster returns.
+                        // its own hit effect. The flag is cleared when the monster returns.
                         if (ROOM == 4 && BOSS_Skill_Execute == 1 && Monster_Number[6] == 3)
                         {
                             Instantiate(Resources.Load("技能動畫/裂地崩擊"), Character_sideways[Attacked_character].transform.position,
                               Quaternion.identity, Animation);
-                            BOSS_Skill_Execute = 0;
                         }
                         else if (ROOM == 4 && BOSS_Skill_Execute == 1 && Monster_Number[6] == 5)
                         {
@@ -1074,7 +1074,7 @@ public class 戰鬥按鈕設置 : MonoBehaviour
         {
             Skill_MP[0].text = "4MP";
             Skill_Button_Text[0].text = "單體\n恢復";
-            if (資料存檔.Character_MP[Executive] >= 3)
+            if (資料存檔.Character_MP[Executive] >= 4)
             {
                 Skill_Button[0].interactable = true;
             }
@@ -1144,13 +1144,13 @@ public class 戰鬥按鈕設置 : MonoBehaviour
             {
                 Skill_Button[0].interactable = true;
             }
-            Skill_MP[1].text = "2MP";
+            Skill_MP[1].text = "3MP";
             Skill_Button_Text[1].text = "雙重\n突擊";
             if (資料存檔.Character_MP[Executive] >= 3)
             {
                 Skill_Button[1].interactable = true;
             }
-            Skill_MP[2].text = "3MP";
+            Skill_MP[2].text = "2MP";
             Skill_Button_Text[2].text = "毒匕首";
             if (資料存檔.Character_MP[Executive] >= 2)
             {
@@ -1278,7 +1278,7 @@ public class 戰鬥按鈕設置 : MonoBehaviour
     {
         Damage = 0;
         // Picks a new target when none is set yet or the current one is dead. The loop needs at
-        // least one living member, and it runs only while someone is alive because the game ends
+        // least one living member, and it runs only while someone is alive because the bars stop
         // when the whole party dies.
         if (Hate_value[Executive_Monster] == 7 || D[Hate_value[Executive_Monster]] == 1)
         {
@@ -1750,6 +1750,8 @@ public class 戰鬥按鈕設置 : MonoBehaviour
             Monster_buff[6, 1] += 5;
             Monster_Buff_Image[6, 1].sprite = Resources.Load("BUFF素材/大地庇護", typeof(Sprite)) as Sprite;
             Monster_buff[6, 4] = 0;
+            Monster_sequence[6].rectTransform.anchoredPosition = new Vector2(10, 0);
+            Monster_sequence[6].gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(15, 15);
             Invoke("Suspend", 1f);
             Stop = -2;
             Invoke("Wait", 1f);

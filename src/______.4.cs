@@ -198,7 +198,7 @@ public class 技能按鍵設定 : MonoBehaviour
     }
     public void Skill_Button_5()
     {
-        Skill(5);
+        Skill(4);
     }
 
     /// <summary>
@@ -304,7 +304,7 @@ public class 技能按鍵設定 : MonoBehaviour
             // defense. Their element multiplier is applied in Update once the result is above 0.
             if (Skill_Button_Text[button_number].text == "火球")
             {
-                資料存檔.Character_MP[Executive] -= 4;
+                資料存檔.Character_MP[Executive] -= 3;
                 present_MP[Executive].text = 資料存檔.Character_MP[Executive].ToString();
                 Scrollbar_MP[Executive].value = 資料存檔.Character_MP[Executive];
                 Damage = Random.Range(1, 7) + Character_Magic- Monster_Knowledge_Defense;
@@ -312,7 +312,7 @@ public class 技能按鍵設定 : MonoBehaviour
             }
             if (Skill_Button_Text[button_number].text == "水爆")
             {
-                資料存檔.Character_MP[Executive] -= 4;
+                資料存檔.Character_MP[Executive] -= 3;
                 present_MP[Executive].text = 資料存檔.Character_MP[Executive].ToString();
                 Scrollbar_MP[Executive].value = 資料存檔.Character_MP[Executive];
                 Damage = Random.Range(1, 7) + Character_Magic - Monster_Knowledge_Defense;
@@ -320,7 +320,7 @@ public class 技能按鍵設定 : MonoBehaviour
             }
             if (Skill_Button_Text[button_number].text == "風刃")
             {
-                資料存檔.Character_MP[Executive] -= 4;
+                資料存檔.Character_MP[Executive] -= 3;
                 present_MP[Executive].text = 資料存檔.Character_MP[Executive].ToString();
                 Scrollbar_MP[Executive].value = 資料存檔.Character_MP[Executive];
                 Damage = Random.Range(1, 7) + Character_Magic - Monster_Knowledge_Defense;
@@ -328,7 +328,7 @@ public class 技能按鍵設定 : MonoBehaviour
             }
             if (Skill_Button_Text[button_number].text == "土刺")
             {
-                資料存檔.Character_MP[Executive] -= 4;
+                資料存檔.Character_MP[Executive] -= 3;
                 present_MP[Executive].text = 資料存檔.Character_MP[Executive].ToString();
                 Scrollbar_MP[Executive].value = 資料存檔.Character_MP[Executive];
                 Damage = Random.Range(1, 7) + Character_Magic - Monster_Knowledge_Defense;
@@ -425,7 +425,7 @@ public class 技能按鍵設定 : MonoBehaviour
             }
             if (Skill_Button_Text[button_number].text == "速攻\n回防")
             {
-                資料存檔.Character_MP[Executive] -= 2;
+                資料存檔.Character_MP[Executive] -= 4;
                 present_MP[Executive].text = 資料存檔.Character_MP[Executive].ToString();
                 Scrollbar_MP[Executive].value = 資料存檔.Character_MP[Executive];
                 Damage = Random.Range(1, 7) + Character_Power- Monster_Physical_Defense;
@@ -645,8 +645,8 @@ public class 技能按鍵設定 : MonoBehaviour
                             else if (戰鬥按鈕設置.Monster_buff[i, 1] > 0)    Defense_Buff = 1.5f;
                             else if (戰鬥按鈕設置.Monster_buff[i, 1] == 0)    Defense_Buff = 1;
                             Monster_Physical_Defense = (int)(戰鬥按鈕設置.Monster_Physical_Defense[i] * Defense_Buff);
-                            // Damage is reassigned inside the loop, so the value used for monster
-                            // i already has earlier monsters' defense removed.
+                            // Each monster's own defense is taken off the roll here and given back
+                            // after its hit, so every monster takes the roll less its own defense.
                             Damage = Damage - Monster_Physical_Defense;
                             戰鬥按鈕設置.Hate_value[i] = Executive;
                             if (戰鬥按鈕設置.MD[i] != 1)
@@ -663,6 +663,7 @@ public class 技能按鍵設定 : MonoBehaviour
                                     Monster_value[i].text =  "防禦成功" ;
                                 }
                             }
+                            Damage += Monster_Physical_Defense;
                         }
                         Character_Att_finish = 1;
                     }
@@ -1039,8 +1040,8 @@ public class 技能按鍵設定 : MonoBehaviour
                 ejxplosion_2 =  Instantiate(ejxplosion,new Vector3(0,0,0),Quaternion.identity,Animation);
                 ejxplosion_2.transform.localPosition = new Vector3(140,0,0);
                 Invoke("Suspend", 1f);
-                // Hits all seven monsters. The running Damage reduction described for the sweep
-                // applies here too.
+                // Hits all seven monsters, each for the roll less its own defense, as the sweep
+                // does.
                 for (int i = 0; i < 7; i++)
                 {
                     Defense_Buff = 1;
@@ -1064,6 +1065,7 @@ public class 技能按鍵設定 : MonoBehaviour
                             Monster_value[i].text =  "防禦成功";
                         }
                     }
+                    Damage += Monster_Physical_Defense;
                     戰鬥按鈕設置.Stop = -2;
                     Invoke("Wait", 1);
                 }
@@ -1275,8 +1277,9 @@ public class 技能按鍵設定 : MonoBehaviour
                         戰鬥按鈕設置.Hate_value[Attack_monster] = Executive;
                         if (Damage > 0)
                         {
-                            // Uses earth's table. On a hit it adds 1 turn to monster status slot
-                            // 9, shown in image slot 6.
+                            // Uses earth's table. On a hit it adds 2 to monster status slot 9,
+                            // shown in image slot 6: statuses count down before the stun is
+                            // checked, so this costs the monster one turn.
                             if (戰鬥按鈕設置.Monster_Attributes[Attack_monster] == 1)
                                 Damage = (int)(Damage * 1.5f);
                             else if (戰鬥按鈕設置.Monster_Attributes[Attack_monster] == 3)
@@ -1285,7 +1288,7 @@ public class 技能按鍵設定 : MonoBehaviour
                             print("怪物受到傷害：" + Damage);
                             Monster_value[Attack_monster].text =  "-" + Damage;
                             //怪物狀態
-                            戰鬥按鈕設置.Monster_buff[Attack_monster, 9] += 1;
+                            戰鬥按鈕設置.Monster_buff[Attack_monster, 9] += 2;
                             戰鬥按鈕設置.Monster_Buff_Image[Attack_monster, 6].sprite = Resources.Load("BUFF素材/暈眩", typeof(Sprite)) as Sprite;
                         }
                         else
@@ -1319,7 +1322,7 @@ public class 技能按鍵設定 : MonoBehaviour
                 ejxplosion_2 = Instantiate(ejxplosion, new Vector3(0, 0, 0), Quaternion.identity, Animation);
                 ejxplosion_2.transform.localPosition = new Vector3(140, 0, 0);
                 Invoke("Suspend", 1f);
-                // Hits all seven monsters. The running reduction in Damage applies here as well.
+                // Hits all seven monsters, each for the roll less its own defense, as the sweep does.
                 for (int i = 0; i < 7; i++)
                 {
                     Defense_Buff = 1;
@@ -1343,6 +1346,7 @@ public class 技能按鍵設定 : MonoBehaviour
                             Monster_value[i].text =  "防禦成功";
                         }
                     }
+                    Damage += Monster_Physical_Defense;
                     戰鬥按鈕設置.Stop = -2;
                     Invoke("Wait", 1);
                 }
@@ -1608,14 +1612,14 @@ public class 技能按鍵設定 : MonoBehaviour
                 Instantiate((GameObject)Resources.Load("技能動畫/異常狀態解除"), Character_sideways[i].transform.position, ejxplosion.transform.rotation,Animation);
 
                 Invoke("Suspend", 1f);
-                // Clears entries 3 to 9 and swaps in the transparent icon, indexed by Executive
-                // rather than by the chosen hero i.
+                // Clears the chosen hero's entries 3 to 9 and swaps in the transparent icon in slot
+                // j - 3, the rule used when a status runs out.
                 for (int j = 3; j < 10; j++)
                 {
-                    if (戰鬥按鈕設置.Monster_buff[Executive, j] != 0)
+                    if (資料存檔.Character_buff[i, j] != 0)
                     {
-                        戰鬥按鈕設置.Monster_buff[Executive, j] = 0;
-                        戰鬥按鈕設置.Monster_Buff_Image[Executive, j].sprite = Resources.Load("BUFF素材/透明", typeof(Sprite)) as Sprite;
+                        資料存檔.Character_buff[i, j] = 0;
+                        戰鬥按鈕設置.Character_Buff_Image[i, j - 3].sprite = Resources.Load("BUFF素材/透明", typeof(Sprite)) as Sprite;
                     }
                 }
                 // Closing the window and ending the turn follow the same sequence as the heal
