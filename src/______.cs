@@ -341,11 +341,12 @@ public class 人物選單按鈕 : MonoBehaviour
         for (int i = 0; i < 5; i++)
         {
             // The chosen class indices become the saved party; level, experience and skill
-            // cooldown start from 0.
+            // cooldown start from 0, and every hero alive.
             資料存檔.Character[i] = a[i];
             資料存檔.Character_Level[i] = 0;
             資料存檔.Character_Experience[i] = 0;
             資料存檔.Character_Skill_CD[i] = 0;
+            資料存檔.Character_Dead[i] = 0;
         }
         資料存檔.Character_Skill_Excommunicate = 0;
         資料存檔.Character_Skill_Defensive_posture = 0;

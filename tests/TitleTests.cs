@@ -6,6 +6,7 @@ public class TitleTests
     [Fact]
     public void CharacterSelectWarnsOnDuplicateClassesAndStartsWithFive()
     {
+        資料存檔.Character_Dead = new[] { 1, 1, 1, 1, 1 };   // a party lost in an earlier game
         using (Play play = new Play())
         {
             play.Run("call 起始畫面按鈕.OnNewGame", "call 人物選單按鈕.ConsoleResult2 2");
@@ -16,6 +17,7 @@ public class TitleTests
             Assert.Equal(new[] { 0, 2, 4, 5, 3 }, 資料存檔.Character);
             Assert.Equal(new[] { 14, 6, 10, 6, 10 }, 資料存檔.Character_HP);
             Assert.Equal(new[] { 6, 18, 8, 8, 14 }, 資料存檔.Character_MP);
+            Assert.Equal(new int[5], 資料存檔.Character_Dead);
             Assert.Contains("== 遊戲畫面", play.Run("call 開頭過場.In"));
         }
     }
