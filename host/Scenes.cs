@@ -121,7 +121,7 @@ namespace Host
                     foreach (string field in new[] { "Monster_Buff_Field", "Character_Buff_Field" })
                         foreach (Transform holder in Field<Transform[]>(made[0], field))
                             for (int i = 0; i < 7; i++)
-                                new GameObject(holder.name + "." + i).AddComponent<Image>().transform.SetParent(holder);
+                                new GameObject(holder.gameObject.name + "." + i).AddComponent<Image>().transform.SetParent(holder);
                     Image[] monsters = Field<Image[]>(made[0], "Monster");
                     for (int i = 0; i < 7; i++) monsters[i].transform.localPosition = new Vector3(MonsterX[i], 0, 0);
                     break;

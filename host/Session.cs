@@ -191,6 +191,13 @@ namespace Host
                 if (t != null && t.text.Length > 0) Console.WriteLine("[" + g.name + "] " + t.text);
             }
             Draw();
+            string bars = string.Join(" ", Engine.Objects.Where(g => g.activeInHierarchy)
+                .Select(g => g.GetComponent<Slider>()).Where(b => b != null && b.maxValue > 0).Select(b => b.name + "=" + b.value + "/" + b.maxValue));
+            if (bars.Length > 0) Console.WriteLine("bars: " + bars);
+            // A picture named 透明 is the transparent one: nothing to see.
+            string pictures = string.Join(" ", Engine.Objects.Where(g => g.activeInHierarchy)
+                .Select(g => g.GetComponent<Image>()).Where(i => i != null && i.sprite != null && !i.sprite.name.EndsWith("透明")).Select(i => i.name + "=" + i.sprite.name));
+            if (pictures.Length > 0) Console.WriteLine("pictures: " + pictures);
             string buttons = string.Join(" ", Engine.Objects.Where(g => g.activeInHierarchy)
                 .Select(g => g.GetComponent<Button>()).Where(b => b != null)
                 .Select(b => b.name + (b.interactable && b.enabled ? "" : "(off)")));
