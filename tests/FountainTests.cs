@@ -9,7 +9,7 @@ public class FountainTests
     public static int[][] Stats { get { return new[] { 資料存檔.Character_Physique, 資料存檔.Character_Power, 資料存檔.Character_Knowledge, 資料存檔.Character_Magic, 資料存檔.Character_Speed }; } }
 
     /// <summary>Hero i alive with the given HP, MP, every stat at stat and no buffs.</summary>
-    public static void Set(int i, int hp, int mp, int stat)
+    internal static void Set(int i, int hp, int mp, int stat)
     {
         資料存檔.Character_Dead[i] = 0;
         資料存檔.Character_HP[i] = hp;
@@ -18,9 +18,9 @@ public class FountainTests
         for (int b = 0; b < 10; b++) 資料存檔.Character_buff[i, b] = 0;
     }
 
-    public static void Party(int hp, int mp, int stat) { for (int i = 0; i < 5; i++) Set(i, hp, mp, stat); }
+    internal static void Party(int hp, int mp, int stat) { for (int i = 0; i < 5; i++) Set(i, hp, mp, stat); }
 
-    public static void Dead(int i) { Set(i, 0, 0, 5); 資料存檔.Character_Dead[i] = 1; }
+    internal static void Dead(int i) { Set(i, 0, 0, 5); 資料存檔.Character_Dead[i] = 1; }
 
     [Fact]
     public void HeroesDrinkUntilTheFountainRunsDryThenGoBack()
