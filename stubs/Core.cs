@@ -35,8 +35,6 @@ namespace UnityEngine
         {
             return (T)Instantiate((Object)original, position, rotation, parent);
         }
-
-        public override string ToString() { return name; }
     }
 
     public class ScriptableObject : Object { }
