@@ -40,6 +40,8 @@ namespace Host
         {
             if (!Table.TryGetValue(scene, out string[] classes)) throw new ArgumentException("no scene " + scene);
             var shared = new Dictionary<string, UnityEngine.Object>();
+            // 進階地圖載入.Character is the hero-marker prefab, kept out of the scene.
+            if (scene == "遊戲畫面") shared["Character"] = GameObject.Prefab("Character");
             var made = new List<MonoBehaviour>();
             foreach (string cls in classes)
             {
@@ -49,7 +51,7 @@ namespace Host
                 GameObject owner = cls == "遺落的紙" ? (GameObject)shared["Paper_Windows"]
                     : cls == "拖曳" ? (GameObject)shared["Description" + made.Count] : new GameObject(cls);
                 if (cls == "dontdestroyme") owner.AddComponent<AudioSource>();
-                MonoBehaviour script = (MonoBehaviour)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(owner, null);
+                MonoBehaviour script = (MonoBehaviour)Add(owner, type);
                 made.Add(script);
                 Fill(script, shared);
             }
@@ -84,7 +86,7 @@ namespace Host
                     GameObject g = new GameObject(name);
                     o = g;
                     if (typeof(Component).IsAssignableFrom(type) && !typeof(Transform).IsAssignableFrom(type))
-                        typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(g, null);
+                        Add(g, type);
                 }
                 o.name = name;
                 shared[name] = o;
@@ -92,6 +94,11 @@ namespace Host
             GameObject go = o as GameObject;
             if (go == null || type == typeof(GameObject)) return o;
             return type == typeof(Transform) || type == typeof(RectTransform) ? go.transform : go.GetComponent(type);
+        }
+
+        static Component Add(GameObject owner, Type type)
+        {
+            return (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(owner, null);
         }
 
         static T Field<T>(MonoBehaviour script, string name) where T : class
@@ -110,12 +117,6 @@ namespace Host
             {
                 case "人物選單":
                     for (int i = 0; i < 5; i++) Set(made[i + 1], "Description", shared["Description" + (i + 1)]);
-                    break;
-                case "遊戲畫面":
-                    MonoBehaviour loader = made.First(b => b.GetType().Name == "進階地圖載入");
-                    ((GameObject)shared["Character"]).SetActive(false);
-                    Engine.Remove((GameObject)shared["Character"]);
-                    Set(loader, "Character", GameObject.Prefab("Character"));
                     break;
                 case "戰鬥場景":
                     foreach (string field in new[] { "Monster_Buff_Field", "Character_Buff_Field" })

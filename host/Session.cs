@@ -12,7 +12,7 @@ namespace Host
     /// Does the engine's part for the game's scripts: builds each scene (Scenes), runs the frame
     /// loop with a fixed time step and turns typed commands into clicks.
     /// </summary>
-    public partial class Session
+    public class Session
     {
         public const float Step = 0.02f;
         public string Scene { get; private set; }
@@ -57,7 +57,7 @@ namespace Host
         /// <summary>The behaviours that get messages: enabled, on active objects, in creation order.</summary>
         IEnumerable<MonoBehaviour> Live()
         {
-            return Engine.Objects.ToList().Where(g => !g.destroyed() && g.activeInHierarchy)
+            return Engine.Objects.ToList().Where(g => !g.Destroyed && g.activeInHierarchy)
                 .SelectMany(g => g.Components.OfType<MonoBehaviour>().ToList()).Where(b => b.enabled);
         }
 
@@ -68,11 +68,11 @@ namespace Host
             foreach (var due in Engine.Invokes.Where(i => i.due <= Engine.Now + Step / 2).ToList())
             {
                 Engine.Invokes.Remove(due);
-                if (!due.target.gameObject.destroyed()) Send(due.target, due.method);
+                if (!due.target.gameObject.Destroyed) Send(due.target, due.method);
             }
-            foreach (MonoBehaviour b in Live().ToList()) if (b.enabled && !b.gameObject.destroyed()) Send(b, "Update");
+            foreach (MonoBehaviour b in Live().ToList()) if (b.enabled && !b.gameObject.Destroyed) Send(b, "Update");
             Engine.BeginGui();
-            foreach (MonoBehaviour b in Live().ToList()) if (!b.gameObject.destroyed()) Send(b, "OnGUI");
+            foreach (MonoBehaviour b in Live().ToList()) if (!b.gameObject.Destroyed) Send(b, "OnGUI");
             Engine.EndGui();
             Engine.FlushDestroyed();
             Engine.Now += Step;
@@ -140,7 +140,7 @@ namespace Host
                 index = int.Parse(cls.Substring(open + 1, cls.Length - open - 2));
                 cls = cls.Substring(0, open);
             }
-            MonoBehaviour[] found = Engine.Objects.Where(g => !g.destroyed()).SelectMany(g => g.Components.OfType<MonoBehaviour>())
+            MonoBehaviour[] found = Engine.Objects.SelectMany(g => g.Components.OfType<MonoBehaviour>())
                 .Where(b => b.GetType().Name == cls).ToArray();
             if (index >= found.Length) { Console.WriteLine("? no " + cls + " in " + Scene); return; }
             MonoBehaviour script = found[index];
@@ -165,7 +165,7 @@ namespace Host
 
         public GameObject Find(string name)
         {
-            return Engine.Objects.FirstOrDefault(g => g.name == name && !g.destroyed());
+            return Engine.Objects.FirstOrDefault(g => g.name == name);
         }
 
         void Show(string name)
@@ -191,23 +191,13 @@ namespace Host
                 if (t != null && t.text.Length > 0) Console.WriteLine("[" + g.name + "] " + t.text);
             }
             Draw();
-            string bars = string.Join(" ", Engine.Objects.Where(g => g.activeInHierarchy)
-                .Select(g => g.GetComponent<Slider>()).Where(b => b != null && b.maxValue > 0).Select(b => b.name + "=" + b.value + "/" + b.maxValue));
-            if (bars.Length > 0) Console.WriteLine("bars: " + bars);
+            Line<Slider>("bars", b => b.maxValue > 0, b => b.name + "=" + b.value + "/" + b.maxValue);
             // A picture named 透明 is the transparent one: nothing to see.
-            string pictures = string.Join(" ", Engine.Objects.Where(g => g.activeInHierarchy)
-                .Select(g => g.GetComponent<Image>()).Where(i => i != null && i.sprite != null && !i.sprite.name.EndsWith("透明")).Select(i => i.name + "=" + i.sprite.name));
-            if (pictures.Length > 0) Console.WriteLine("pictures: " + pictures);
-            string buttons = string.Join(" ", Engine.Objects.Where(g => g.activeInHierarchy)
-                .Select(g => g.GetComponent<Button>()).Where(b => b != null)
-                .Select(b => b.name + (b.interactable && b.enabled ? "" : "(off)")));
-            if (buttons.Length > 0) Console.WriteLine("buttons: " + buttons);
+            Line<Image>("pictures", i => i.sprite != null && !i.sprite.name.EndsWith("透明"), i => i.name + "=" + i.sprite.name);
+            Line<Button>("buttons", b => true, b => b.name + (b.interactable && b.enabled ? "" : "(off)"));
             if (Engine.GuiButtons.Count > 0) Console.WriteLine("gui: " + string.Join(" | ", Engine.GuiButtons));
         }
-    }
 
-    partial class Session
-    {
         /// <summary>
         /// The renderer's part, in text: the active sprites laid out by position, one letter a
         /// colour (a faint one is '?'), and '@' for a bare marker object beside them standing on one.
@@ -244,6 +234,14 @@ namespace Host
             for (int i = 0; i < legend.Count; i++) Console.WriteLine("  " + (char)('A' + i) + " " + legend[i]);
         }
 
+        /// <summary>One line for the active widgets of a kind that show.</summary>
+        static void Line<T>(string label, Func<T, bool> shown, Func<T, string> describe) where T : Component
+        {
+            string items = string.Join(" ", Engine.Objects.Where(g => g.activeInHierarchy)
+                .Select(g => g.GetComponent<T>()).Where(c => c != null && shown(c)).Select(describe));
+            if (items.Length > 0) Console.WriteLine(label + ": " + items);
+        }
+
         static float Gap(IEnumerable<float> values)
         {
             float[] v = values.Distinct().OrderBy(f => f).ToArray();
@@ -251,10 +249,5 @@ namespace Host
             for (int i = 1; i < v.Length; i++) gap = Math.Min(gap, v[i] - v[i - 1]);
             return gap == float.MaxValue ? 1 : gap;
         }
-    }
-
-    static class Extensions
-    {
-        public static bool destroyed(this GameObject g) { return !Engine.Objects.Contains(g); }
     }
 }

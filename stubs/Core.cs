@@ -99,6 +99,8 @@ namespace UnityEngine
 
         /// <summary>True while the object is kept across scene loads.</summary>
         public bool Kept { get { return keep; } }
+        /// <summary>True once Destroy has taken the object out of the scene.</summary>
+        public bool Destroyed { get { return destroyed; } }
 
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy
