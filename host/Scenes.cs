@@ -8,7 +8,7 @@ using UnityEngine.UI;
 namespace Host
 {
     /// <summary>
-    /// Builds each scene as ../shared/GAME.md lists it: its components in order, their public
+    /// Builds each scene as Table lists it: its components in order, their public
     /// fields of engine types filled with new objects named after the field (a field of the same
     /// name in two components is one object), and the few links that a name can't express.
     /// </summary>
@@ -31,12 +31,43 @@ namespace Host
             ["GAME OVER"] = new[] { "over" },
         };
 
+        /// <summary>The button whose OnClick runs each handler, by the field that holds it.</summary>
+        static readonly Dictionary<string, string> OnClick = Pairs();
+
+        static Dictionary<string, string> Pairs()
+        {
+            var d = new Dictionary<string, string>();
+            void Add(string cls, string pairs)
+            {
+                foreach (string pair in pairs.Split(' ')) d[cls + "." + pair.Split('=')[0]] = pair.Split('=')[1];
+            }
+            Add("人物選單按鈕", "OnStartGame=StartGame_btn OnBack=ExitGame_btn");
+            Add("方向鍵", "Up_btn=up Down_btn=down Left_btn=left Right_btn=right");
+            Add("遊戲畫面按鈕", "OnBack=Back_btn Paper_btn=Paper");
+            Add("遺落的紙", "Paper_Previous_page=Previous_page_btn Paper_Next_page=Next_page_btn");
+            Add("技能按鍵設定", "Attack=Att Defense=def");
+            Add("戰鬥按鈕設置", "back_map=Back_Map Paper_btn=Paper Skill_description=Skill_description_btn Skill_X_btn=Skill_X chang_page_btn=change_page OnBack=Back_btn");
+            Add("陷阱按鈕設置", "Role_value_btn=Role_value_button OnBack=Back_btn back_map=Back_Map");
+            Add("噴泉按鈕設置", "Role_value_btn=Role_value_button OnBack=Back_btn");
+            Add("特殊事件按鈕設置", "Option_btn1=Option1 Option_btn2=Option2 Option_btn3=Option3 Finish_btn=Finish back_map=Back_Map Role_value_btn=Role_value_button OnBack=Back_btn");
+            Add("結局", "Button=btn");
+            for (int i = 1; i <= 5; i++)
+            {
+                d["方向鍵.Skill" + i + "_btn"] = "kill_btn" + i;
+                d["技能按鍵設定.Skill_Button_" + i] = "Skill_Button[" + (i - 1) + "]";
+                d["陷阱按鈕設置.Character" + i + "_btn"] = d["噴泉按鈕設置.Character" + i + "_btn"] = "Character[" + (i - 1) + "]";
+                d["特殊事件按鈕設置.Character" + i + "_btn"] = "Character_btn[" + (i - 1) + "]";
+            }
+            return d;
+        }
+
         /// <summary>技能按鍵設定's aim table: the local x of each monster image.</summary>
         static readonly float[] MonsterX = { 20, 70, 120, 150, 200, 250, 160 };
 
         static readonly Assembly Game = typeof(資料存檔).Assembly;
 
-        public static List<MonoBehaviour> Build(string scene)
+        /// <summary>Builds the scene; buttons gets the button of each handler that has one.</summary>
+        public static List<MonoBehaviour> Build(string scene, out Dictionary<string, Button> buttons)
         {
             if (!Table.TryGetValue(scene, out string[] classes)) throw new ArgumentException("no scene " + scene);
             var shared = new Dictionary<string, UnityEngine.Object>();
@@ -56,6 +87,8 @@ namespace Host
                 Fill(script, shared);
             }
             Wire(scene, made, shared);
+            buttons = OnClick.Where(p => classes.Contains(p.Key.Split('.')[0]))
+                .ToDictionary(p => p.Key, p => ((GameObject)shared[p.Value]).GetComponent<Button>());
             return made;
         }
 
@@ -111,8 +144,16 @@ namespace Host
             script.GetType().GetField(name).SetValue(script, value);
         }
 
+        /// <summary>The links and start states that Unity keeps in the scene and the scripts rely on.</summary>
         static void Wire(string scene, List<MonoBehaviour> made, Dictionary<string, UnityEngine.Object> shared)
         {
+            GameObject Of(string name) { return (GameObject)shared[name]; }
+            void Inside(string parent, params string[] children)
+            {
+                foreach (string child in children) Of(child).transform.SetParent(Of(parent).transform);
+            }
+            // The paper opens on page 0, where there is no previous page.
+            if (shared.ContainsKey("Previous_page_btn")) Of("Previous_page_btn").GetComponent<Button>().interactable = false;
             switch (scene)
             {
                 case "人物選單":
@@ -125,6 +166,21 @@ namespace Host
                                 new GameObject(holder.gameObject.name + "." + i).AddComponent<Image>().transform.SetParent(holder);
                     Image[] monsters = Field<Image[]>(made[0], "Monster");
                     for (int i = 0; i < 7; i++) monsters[i].transform.localPosition = new Vector3(MonsterX[i], 0, 0);
+                    Inside("Skill_description_image", "Skill_description_text", "Skill_X", "change_page");
+                    break;
+                case "陷阱":
+                    Of("Back_Map").GetComponent<Button>().interactable = false;
+                    break;
+                case "噴泉":
+                    // An effect label reads ？？ until its hero drinks.
+                    for (int i = 0; i < 5; i++) Of("Character_effect_Text[" + i + "]").GetComponent<Text>().text = "？？";
+                    break;
+                case "特殊事件":
+                    Inside("Window", "window_narrative", "Throw_Add_Result_text", "Finish");
+                    for (int i = 0; i < 5; i++) Inside("Window", "Character_btn[" + i + "]", "Character_text[" + i + "]");
+                    Inside("Throw_Add_Result_text", "Throw", "Add", "Result");
+                    Of("Back_Map").GetComponent<Button>().interactable = false;
+                    Of("Finish").GetComponent<Button>().interactable = false;
                     break;
             }
         }

@@ -18,6 +18,8 @@ namespace Host
         public string Scene { get; private set; }
         /// <summary>What the scripts threw; Unity logs it and goes on with the frame.</summary>
         public readonly List<string> Errors = new List<string>();
+        /// <summary>The scene's handlers that sit on a button, with the button.</summary>
+        Dictionary<string, Button> buttons = new Dictionary<string, Button>();
 
         public void Start()
         {
@@ -116,7 +118,7 @@ namespace Host
             Console.WriteLine("== " + name);
             Engine.Building = true;
             List<MonoBehaviour> made;
-            try { made = Scenes.Build(name); }
+            try { made = Scenes.Build(name, out buttons); }
             finally { Engine.Building = false; }
             foreach (MonoBehaviour b in made)
                 if (b.gameObject.activeInHierarchy)
@@ -148,6 +150,9 @@ namespace Host
             MethodInfo m = script.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
                 .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
             if (m == null) { Console.WriteLine("? no " + cls + "." + method); return; }
+            // A button that is not interactable, enabled and shown can't be pressed.
+            if (buttons.TryGetValue(cls + "." + method, out Button button) && !(button.interactable && button.enabled && button.gameObject.activeInHierarchy))
+            { Console.WriteLine("? " + button.gameObject.name + " is off"); return; }
             object[] args = arg == null ? new object[0] : new[] { Argument(m.GetParameters()[0].ParameterType, arg) };
             try { m.Invoke(script, args); }
             catch (TargetInvocationException e) { Report(cls + "." + method, e.InnerException); }

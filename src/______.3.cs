@@ -1182,11 +1182,15 @@ public class 戰鬥按鈕設置 : MonoBehaviour
 
     /// <summary>
     /// Same timeline rule as for party members, in the other direction. The marker rises by speed ×
-    /// 10 units per second, acts at y = 200, and ticks the monster's statuses first.
+    /// 10 units per second (half while 潮濕), acts at y = 200, and ticks the monster's statuses first.
     /// </summary>
     void Monster_position(int speed, Image Monster, int Dead, int number, out int Executive)
     {
         Executive = 0;
+        if (Monster_buff[number, 5] > 0)//潮濕
+        {
+            speed = (int)(speed * 0.5f);
+        }
         if (Dead == 0)
         {
             Monster.rectTransform.anchoredPosition = Monster.rectTransform.anchoredPosition + new Vector2(0, Time.deltaTime * speed * 10);

@@ -7,6 +7,11 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class 起始畫面按鈕 : MonoBehaviour
 {
+    void Start()
+    {
+        // 回到標題時換回標題音樂（BGM_Scene 3 表示標題音樂已在播放）
+        if (資料存檔.BGM_Scene != 3) 資料存檔.BGM_Scene = 0;
+    }
     public void OnNewGame()//開始遊戲按鈕
     {
         SceneManager.LoadScene("人物選單");

@@ -11,7 +11,6 @@ public class BattleTests
     /// <summary>A new party stands in a room set up by hand (7 monsters, 4 the floor's boss) and enters the battle.</summary>
     static Play Battle(int room, int floor, int[] classes, Action setup = null, int seed = 1)
     {
-        資料存檔.BGM_Scene = 0; // a boss fight's track state makes a new title's music throw (audios[5])
         Play play = new Play(seed);
         play.NewGame(classes);
         for (int i = 1; i < 13; i++) 資料存檔.Paper[i] = 資料存檔.Floor_explore[i] = 0;
@@ -105,7 +104,22 @@ public class BattleTests
             Get<Image>(play, "Monster_sequence[0]").rectTransform.anchoredPosition = new Vector2(10, 195);
             for (int i = 0; i < 5; i++) 資料存檔.Character_HP[i] = 0;
             Assert.Contains("== GAME OVER", play.Run("wait 2.1"));
-            Assert.Contains("== 起始畫面", play.Run("call over.Back"));
+            // The title asks for its own track again.
+            Assert.Matches("== 起始畫面[^♪]*♪ audios\\[0\\]", play.Run("call over.Back", "wait 0.02"));
+        }
+    }
+
+    [Fact]
+    public void WetMonstersMoveAtHalfSpeed()
+    {
+        using (Play play = Battle(7, 1, new[] { 0, 1, 2, 3, 4 }, () => Array.Clear(資料存檔.Character_Speed, 0, 5)))
+        {
+            int m = Array.IndexOf(戰鬥按鈕設置.MD, 0);
+            RectTransform bar = Get<Image>(play, "Monster_sequence[" + m + "]").rectTransform;
+            float Rise() { bar.anchoredPosition = new Vector2(10, 0); play.Run("wait 0.2"); return bar.anchoredPosition.y; }
+            int speed = (int)Math.Round(Rise() / 2);
+            戰鬥按鈕設置.Monster_buff[m, 5] = 3;
+            Assert.Equal(speed / 2 * 2, Rise(), 2);
         }
     }
 
@@ -158,7 +172,7 @@ public class BattleTests
     public void SkillsTakeTheirLabelledMpAndTheStunCostsOneTurn()
     {
         // The rogue's 2 MP and the priest's 3 sit between gates that were off by one.
-        int[] classes = { 2, 3, 5, 1, 0 }, mp = { 3, 3, 2, 6, 3 }, cast = { 1, 4, 4, 5, 1 }; // 火球 無屬性魔法 速攻回防 堅石衝撞 二連斬
+        int[] classes = { 2, 3, 5, 1, 0 }, mp = { 3, 3, 2, 6, 3 }, cast = { 1, 4, 3, 5, 1 }; // 火球 無屬性魔法 毒匕首 堅石衝撞 二連斬
         using (Play play = Battle(7, 1, classes, () =>
         {
             Strong();
@@ -177,9 +191,8 @@ public class BattleTests
                 int[] cost = Enumerable.Range(0, 5).Select(b => int.Parse(Get<Text>(play, "Skill_MP[" + b + "]").text.Replace("MP", ""))).ToArray();
                 for (int b = 0; b < 5; b++)
                     Assert.Equal(mp[h] >= cost[b] && (b < 4 || h == 3), Get<Button>(play, "Skill_Button[" + b + "]").interactable);
-                資料存檔.Character_MP[h] = 20;
                 play.Run("call 技能按鍵設定.Skill_Button_" + cast[h]);
-                Assert.Equal(20 - cost[cast[h] - 1], 資料存檔.Character_MP[h]);
+                Assert.Equal(mp[h] - cost[cast[h] - 1], 資料存檔.Character_MP[h]);
             }
             // The knight, slowest, acted last: 堅石衝撞 stunned the monster. Its next turn is lost, the one after is not.
             Until(play, () => 戰鬥按鈕設置.Monster_buff[0, 9] != 0);

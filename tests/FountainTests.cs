@@ -32,8 +32,6 @@ public class FountainTests
             資料存檔.Character_Level[0] = 8;
             資料存檔.Character_Experience[0] = 0;
             for (int i = 0; i < 50 && !play.Enter("噴泉").Contains("只夠2個人飲用"); i++) { }
-            // The scene's effect labels read ？？ until a hero drinks; the stand-in's start empty.
-            foreach (UnityEngine.UI.Text t in Enumerable.Range(0, 5).Select(i => play.Session.Find("Character_effect_Text[" + i + "]").GetComponent<UnityEngine.UI.Text>())) t.text = "？？";
             Assert.Matches(@"\[Character_effect_Text\[0\]\] \S", play.Run("call 噴泉按鈕設置.Character1_btn"));
             Assert.Contains("Character[1] Character[2]", play.Run("show"));
             string dry = play.Run("call 噴泉按鈕設置.Character3_btn");

@@ -19,6 +19,21 @@ public class MapTests
         return play.Run("call 方向鍵." + Key[door]);
     }
 
+    /// <summary>Plays the room through as a player would until its way back opens, and takes it.</summary>
+    internal static string Leave(Play play, string script)
+    {
+        for (int round = 0; round < 20 && script != "噴泉按鈕設置" && !play.Session.Find("Back_Map").GetComponent<UnityEngine.UI.Button>().interactable; round++)
+        {
+            if (script == "戰鬥按鈕設置")
+                for (int i = 0; i < 7; i++) play.Session.Find("Monster_HP[" + i + "]").GetComponent<UnityEngine.UI.Slider>().value = 0;
+            if (script == "特殊事件按鈕設置") play.Run("call 特殊事件按鈕設置.Option_btn1");
+            for (int i = 1; i <= 5 && script != "戰鬥按鈕設置"; i++) play.Run("call " + script + ".Character" + i + "_btn");
+            if (script == "特殊事件按鈕設置") play.Run("call 特殊事件按鈕設置.Finish_btn");
+            play.Run("wait 0.1");
+        }
+        return play.Run("call " + script + ".back_map");
+    }
+
     static int Shown(int code)
     {
         int n = 0;
@@ -69,12 +84,11 @@ public class MapTests
             {
                 Assert.Contains("== " + scene, StepInto(play, code));
                 Assert.False(方向鍵.mapRoot.activeSelf);
-                play.Run("call " + back + ".back_map");
+                Assert.Contains("== 遊戲畫面", Leave(play, back));
                 Assert.True(方向鍵.mapRoot.activeInHierarchy);
                 Assert.Equal(資料存檔.Map_Points[方向鍵.role_x, 方向鍵.role_y], 進階地圖載入.CharacterImage.transform.position);
                 Assert.Equal(1, 資料存檔.Map_mapper[方向鍵.role_x, 方向鍵.role_y].color.a);
             }
-            資料存檔.BGM_Scene = 0;//the boss music, left on by back_map without a win
             Assert.DoesNotContain("==", StepInto(play, 7, 1));
             // lost scroll: the page, and +1 HP capped; the dead stay at 0
             資料存檔.Character_HP[0] = 資料存檔.Character_Physique[0] * 2;
@@ -144,7 +158,7 @@ public class MapTests
             Assert.Contains("== 戰鬥場景", StepInto(play, 7));
             Assert.Equal((3, 3, 0), (資料存檔.Character_buff[0, 0], 資料存檔.Character_buff[3, 1], 資料存檔.Character_buff[4, 0]));
             Assert.Equal((0, 0), (資料存檔.Character_Skill_Excommunicate, 資料存檔.Character_Skill_Defensive_posture));
-            play.Run("call 戰鬥按鈕設置.back_map");
+            Leave(play, "戰鬥按鈕設置");
             // on cool-down nothing happens
             play.Run("call 方向鍵.Skill1_btn");
             Assert.Equal((0, 7), (資料存檔.Character_Skill_Excommunicate, 資料存檔.Character_Skill_CD[0]));
@@ -176,7 +190,7 @@ public class MapTests
             play.Run("call 遊戲畫面按鈕.Role_value_X");
             System.Array.Clear(資料存檔.Paper, 0, 13);
             資料存檔.Paper[3] = 1;
-            play.Run("call 遊戲畫面按鈕.Paper_btn");
+            Assert.Contains("? Previous_page_btn is off", play.Run("call 遊戲畫面按鈕.Paper_btn", "call 遺落的紙.Paper_Previous_page"));
             Assert.Contains("第三層", play.Run("call 遺落的紙.Paper_Next_page"));
             play.Run("call 遊戲畫面按鈕.Paper_btn_X");
             Assert.Contains("[window] 提 醒", play.Run("call 遊戲畫面按鈕.OnBack"));

@@ -35,6 +35,7 @@ public class RoomTests
             UnityEngine.Random.InitState(6);
             play.Enter("陷阱");
             Assert.Contains("單體角色魔力 + 擲出數值 > 9", Text(play, "Trap_narrative"));
+            Assert.Contains("? Back_Map is off", play.Run("call 陷阱按鈕設置.back_map"));
             for (int i = 0; i < 5; i++)
                 while (Text(play, "Character_result_Text[" + i + "]") != "成功") play.Run("call 陷阱按鈕設置.Character" + (i + 1) + "_btn");
             Assert.Contains("失敗", play.Output);
