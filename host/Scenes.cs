@@ -148,12 +148,16 @@ namespace Host
         static void Wire(string scene, List<MonoBehaviour> made, Dictionary<string, UnityEngine.Object> shared)
         {
             GameObject Of(string name) { return (GameObject)shared[name]; }
+            void Off(params string[] buttons)
+            {
+                foreach (string button in buttons) Of(button).GetComponent<Button>().interactable = false;
+            }
             void Inside(string parent, params string[] children)
             {
                 foreach (string child in children) Of(child).transform.SetParent(Of(parent).transform);
             }
             // The paper opens on page 0, where there is no previous page.
-            if (shared.ContainsKey("Previous_page_btn")) Of("Previous_page_btn").GetComponent<Button>().interactable = false;
+            if (shared.ContainsKey("Previous_page_btn")) Off("Previous_page_btn");
             switch (scene)
             {
                 case "人物選單":
@@ -169,7 +173,7 @@ namespace Host
                     Inside("Skill_description_image", "Skill_description_text", "Skill_X", "change_page");
                     break;
                 case "陷阱":
-                    Of("Back_Map").GetComponent<Button>().interactable = false;
+                    Off("Back_Map");
                     break;
                 case "噴泉":
                     // An effect label reads ？？ until its hero drinks.
@@ -179,8 +183,7 @@ namespace Host
                     Inside("Window", "window_narrative", "Throw_Add_Result_text", "Finish");
                     for (int i = 0; i < 5; i++) Inside("Window", "Character_btn[" + i + "]", "Character_text[" + i + "]");
                     Inside("Throw_Add_Result_text", "Throw", "Add", "Result");
-                    Of("Back_Map").GetComponent<Button>().interactable = false;
-                    Of("Finish").GetComponent<Button>().interactable = false;
+                    Off("Back_Map", "Finish");
                     break;
             }
         }

@@ -151,7 +151,7 @@ namespace Host
                 .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
             if (m == null) { Console.WriteLine("? no " + cls + "." + method); return; }
             // A button that is not interactable, enabled and shown can't be pressed.
-            if (buttons.TryGetValue(cls + "." + method, out Button button) && !(button.interactable && button.enabled && button.gameObject.activeInHierarchy))
+            if (buttons.TryGetValue(cls + "." + method, out Button button) && !(On(button) && button.gameObject.activeInHierarchy))
             { Console.WriteLine("? " + button.gameObject.name + " is off"); return; }
             object[] args = arg == null ? new object[0] : new[] { Argument(m.GetParameters()[0].ParameterType, arg) };
             try { m.Invoke(script, args); }
@@ -185,7 +185,7 @@ namespace Host
                     if (c is Text t) Console.WriteLine("  text: " + t.text);
                     if (c is Image i) Console.WriteLine("  sprite: " + (i.sprite == null ? "none" : i.sprite.name) + ", color " + i.color);
                     if (c is SpriteRenderer r) Console.WriteLine("  color " + r.color);
-                    if (c is Selectable s) Console.WriteLine("  " + (s.interactable && s.enabled ? "on" : "off") + (s is Slider sl ? ", value " + sl.value + "/" + sl.maxValue : ""));
+                    if (c is Selectable s) Console.WriteLine("  " + (On(s) ? "on" : "off") + (s is Slider sl ? ", value " + sl.value + "/" + sl.maxValue : ""));
                 }
                 return;
             }
@@ -199,7 +199,7 @@ namespace Host
             Line<Slider>("bars", b => b.maxValue > 0, b => b.name + "=" + b.value + "/" + b.maxValue);
             // A picture named 透明 is the transparent one: nothing to see.
             Line<Image>("pictures", i => i.sprite != null && !i.sprite.name.EndsWith("透明"), i => i.name + "=" + i.sprite.name);
-            Line<Button>("buttons", b => true, b => b.name + (b.interactable && b.enabled ? "" : "(off)"));
+            Line<Button>("buttons", b => true, b => b.name + (On(b) ? "" : "(off)"));
             if (Engine.GuiButtons.Count > 0) Console.WriteLine("gui: " + string.Join(" | ", Engine.GuiButtons));
         }
 
@@ -238,6 +238,9 @@ namespace Host
             }
             for (int i = 0; i < legend.Count; i++) Console.WriteLine("  " + (char)('A' + i) + " " + legend[i]);
         }
+
+        /// <summary>A control the player can use: interactable and enabled.</summary>
+        static bool On(Selectable s) { return s.interactable && s.enabled; }
 
         /// <summary>One line for the active widgets of a kind that show.</summary>
         static void Line<T>(string label, Func<T, bool> shown, Func<T, string> describe) where T : Component

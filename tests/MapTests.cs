@@ -22,13 +22,18 @@ public class MapTests
     /// <summary>Plays the room through as a player would until its way back opens, and takes it.</summary>
     internal static string Leave(Play play, string script)
     {
-        for (int round = 0; round < 20 && script != "噴泉按鈕設置" && !play.Session.Find("Back_Map").GetComponent<UnityEngine.UI.Button>().interactable; round++)
+        // The fountain has no exit button: it can be left at once.
+        UnityEngine.UI.Button back = script == "噴泉按鈕設置" ? null : play.Session.Find("Back_Map").GetComponent<UnityEngine.UI.Button>();
+        for (int round = 0; round < 20 && back != null && !back.interactable; round++)
         {
             if (script == "戰鬥按鈕設置")
                 for (int i = 0; i < 7; i++) play.Session.Find("Monster_HP[" + i + "]").GetComponent<UnityEngine.UI.Slider>().value = 0;
-            if (script == "特殊事件按鈕設置") play.Run("call 特殊事件按鈕設置.Option_btn1");
-            for (int i = 1; i <= 5 && script != "戰鬥按鈕設置"; i++) play.Run("call " + script + ".Character" + i + "_btn");
-            if (script == "特殊事件按鈕設置") play.Run("call 特殊事件按鈕設置.Finish_btn");
+            else
+            {
+                if (script == "特殊事件按鈕設置") play.Run("call 特殊事件按鈕設置.Option_btn1");
+                for (int i = 1; i <= 5; i++) play.Run("call " + script + ".Character" + i + "_btn");
+                if (script == "特殊事件按鈕設置") play.Run("call 特殊事件按鈕設置.Finish_btn");
+            }
             play.Run("wait 0.1");
         }
         return play.Run("call " + script + ".back_map");
