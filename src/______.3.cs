@@ -375,6 +375,7 @@ public class 戰鬥按鈕設置 : MonoBehaviour
             Monster_Mgic_Defense[6] = 怪物.BOSS[12].Mgic_Defense;
             Monster_Speed[6] = 怪物.BOSS[12].Speed;
             Monster_Attributes[6] = 怪物.BOSS[12].Attributes;
+            Monster_sequence[6].sprite = Monster_seq[6];
             Monster_sequence[6].rectTransform.anchoredPosition = new Vector2(10, Monster_Speed[6] * 20);
             Hate_value[6] = 7;
             Monster_value[6].text = "";
@@ -638,7 +639,8 @@ public class 戰鬥按鈕設置 : MonoBehaviour
                     if (Monster[Executive_Monster].rectTransform.anchoredPosition.Equals(Character_Attack_position))
                     {
                         // Only bosses 3, 5, 7, 9 and 11 use this melee path for skills, each with
-                        // its own hit effect. The flag is cleared when the monster returns.
+                        // its own hit effect. The flag is cleared when the monster returns, or
+                        // after the hit when the skill went out as magic.
                         if (ROOM == 4 && BOSS_Skill_Execute == 1 && Monster_Number[6] == 3)
                         {
                             Instantiate(Resources.Load("技能動畫/裂地崩擊"), Character_sideways[Attacked_character].transform.position,
@@ -808,6 +810,7 @@ public class 戰鬥按鈕設置 : MonoBehaviour
                 }
                 Monster_sequence[Executive_Monster].rectTransform.anchoredPosition = new Vector2(10, 0);
                 Monster_sequence[Executive_Monster].gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(15, 15);
+                BOSS_Skill_Execute = 0;
                 Invoke("Suspend", 1f);
                 // Stop -2 freezes the timeline for one second until Wait sets it back to 0. That
                 // keeps the next turn from starting over the effect.
@@ -1809,8 +1812,8 @@ public class 戰鬥按鈕設置 : MonoBehaviour
                 int Monster_Physical_Attack = (int)(Monster_Physical_Atk[Executive_Monster] * Status_efficiency);
                 int Monster_Magic_Attack = (int)(Monster_Mgic_Atk[6] * Status_efficiency);
 
-                // Each half, physical and magic, lands on its own 50% roll. If either total is
-                // above 0, both are applied together, so a negative half lowers the other.
+                // Each half, physical and magic, lands on its own 50% roll. If their sum is above
+                // 0, both are applied together, so a negative half lowers the other.
                 int Random50 = UnityEngine.Random.Range(1, 101);
                 if (Random50 > 50)
                 {
@@ -1821,7 +1824,7 @@ public class 戰鬥按鈕設置 : MonoBehaviour
                 {
                     Damage1 = UnityEngine.Random.Range(1, 5) + Monster_Magic_Attack - character_Magic_Defense - Character_Defense[Character];
                 }
-                if (Damage > 0 || Damage1 > 0)
+                if (Damage + Damage1 > 0)
                 {
                     Scrollbar_HP[Character].value -= (Damage + Damage1);
                     資料存檔.Character_HP[Character] -= (Damage + Damage1);

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using Host;
 using UnityEngine;
 using UnityEngine.UI;
@@ -232,6 +233,27 @@ public class BattleTests
             float end = Engine.Now + 3;
             Until(play, () => Engine.Now >= end);
             Assert.Equal(5, 戰鬥按鈕設置.Monster_buff[6, 1]);
+        }
+        // Boss 5's 地獄火 cast as magic leaves no skill effect for the boss's next attack.
+        using (Play play = Battle(4, 5, classes, Strong))
+        {
+            戰鬥按鈕設置 battle = Get<戰鬥按鈕設置>(play, "戰鬥按鈕設置");
+            FieldInfo skill = typeof(戰鬥按鈕設置).GetField("BOSS_Skill_Execute", BindingFlags.NonPublic | BindingFlags.Instance);
+            float end = Engine.Now + 120;
+            Until(play, () => { Assert.True(Stop != 0 || (int)skill.GetValue(battle) == 0); return Engine.Now >= end; });
+        }
+        // Boss 10's 迷惑之音: a blocked half lowers the other half's damage, never to a heal.
+        using (Play play = Battle(4, 10, classes, () =>
+        {
+            for (int i = 0; i < 5; i++) { 資料存檔.Character_HP[i] = 10000; 資料存檔.Character_Physique[i] = 1000; 資料存檔.Character_Knowledge[i] = 0; }
+        }))
+        {
+            int[] hp = (int[])資料存檔.Character_HP.Clone();
+            Until(play, () =>
+            {
+                for (int i = 0; i < 5; i++) { Assert.True(資料存檔.Character_HP[i] <= hp[i]); hp[i] = 資料存檔.Character_HP[i]; }
+                return Engine.Objects.Count(g => g.name == "技能動畫/迷惑之音(Clone)") > 0;
+            });
         }
         for (int i = 1; i < 13; i++) 資料存檔.Paper[i] = 資料存檔.Floor_explore[i] = 0;
     }
