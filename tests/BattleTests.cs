@@ -252,7 +252,7 @@ public class BattleTests
             Until(play, () =>
             {
                 for (int i = 0; i < 5; i++) { Assert.True(資料存檔.Character_HP[i] <= hp[i]); hp[i] = 資料存檔.Character_HP[i]; }
-                return Engine.Objects.Count(g => g.name == "技能動畫/迷惑之音(Clone)") > 0;
+                return Engine.Objects.Any(g => g.name == "技能動畫/迷惑之音(Clone)");
             });
         }
         for (int i = 1; i < 13; i++) 資料存檔.Paper[i] = 資料存檔.Floor_explore[i] = 0;
