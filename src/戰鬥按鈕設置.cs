@@ -300,7 +300,7 @@ public class 戰鬥按鈕設置 : MonoBehaviour
                     // least 75 entries.
                     Random_monster = UnityEngine.Random.Range(0, 75);
                     Monster_Number[x] = 怪物.Monsters[Random_monster].Number;
-                    Monster[x].sprite = 怪物.Monsters[Random_monster].Image as Sprite;
+                    Monster[x].sprite = 怪物.Monsters[Random_monster].Image;
                     Monster_HP[x].maxValue = 怪物.Monsters[Random_monster].Hp;
                     Monster_HP[x].value = 怪物.Monsters[Random_monster].Hp;
                     Monster_Physical_Atk[x] = 怪物.Monsters[Random_monster].Physical_Atk;
@@ -338,7 +338,7 @@ public class 戰鬥按鈕設置 : MonoBehaviour
                 MD[6] = 0;
                 // Floor is counted from 1, so floor 1 uses boss entry 0.
                 Monster_Number[6] = 怪物.BOSS[資料存檔.Floor - 1].Number;
-                Monster[6].sprite = 怪物.BOSS[資料存檔.Floor - 1].Image as Sprite;
+                Monster[6].sprite = 怪物.BOSS[資料存檔.Floor - 1].Image;
                 Monster_HP[6].maxValue = 怪物.BOSS[資料存檔.Floor - 1].Hp;
                 Monster_HP[6].value = 怪物.BOSS[資料存檔.Floor - 1].Hp;
                 Monster_Physical_Atk[6] = 怪物.BOSS[資料存檔.Floor - 1].Physical_Atk;
@@ -366,7 +366,7 @@ public class 戰鬥按鈕設置 : MonoBehaviour
             // The final boss is entry 12 of the boss table. This branch leaves ROOM at 0, which is
             // why later code also checks Paper_BOSS and Floor_BOSS to find this fight.
             Monster_Number[6] = 怪物.BOSS[12].Number;
-            Monster[6].sprite = 怪物.BOSS[12].Image as Sprite;
+            Monster[6].sprite = 怪物.BOSS[12].Image;
             Monster_HP[6].maxValue = 怪物.BOSS[12].Hp;
             Monster_HP[6].value = 怪物.BOSS[12].Hp;
             Monster_Physical_Atk[6] = 怪物.BOSS[12].Physical_Atk;
