@@ -658,9 +658,9 @@ public class 戰鬥按鈕設置 : MonoBehaviour
                         }
                         else if (ROOM == 4 && BOSS_Skill_Execute == 1 && Monster_Number[6] == 9)
                         {
-                            GameObject gameObject = Resources.Load("技能動畫/蝕咬") as GameObject;
-                            Instantiate(gameObject, Character_sideways[Attacked_character].transform.position,
-                              gameObject.transform.rotation, Animation);
+                            GameObject ejxplosion = Resources.Load("技能動畫/蝕咬") as GameObject;
+                            Instantiate(ejxplosion, Character_sideways[Attacked_character].transform.position,
+                              ejxplosion.transform.rotation, Animation);
                         }
                         else if (ROOM == 4 && BOSS_Skill_Execute == 1 && Monster_Number[6] == 11)
                         {
