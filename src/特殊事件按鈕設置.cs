@@ -447,15 +447,15 @@ public class 特殊事件按鈕設置 : MonoBehaviour
     {
         if (Special_Event == 1) //石中劍
         {
-            // This is a d12 (1 to 12). The success threshold num2 is random from 12 to 18, and the
-            // check is strict: roll + Power must be greater than num2. With Power 5, a roll of 7
+            // This is a d12 (1 to 12). The success threshold is random from 12 to 18, and the
+            // check is strict: roll + Power must be greater than threshold. With Power 5, a roll of 7
             // gives 12, which can never win.
-            int num = UnityEngine.Random.Range(1, 13);//一12面骰子
-            int num2 = UnityEngine.Random.Range(12, 19);//在12到18的隨機一數
-            Throw.text = "" + num;
+            int number = UnityEngine.Random.Range(1, 13);//一12面骰子
+            int threshold = UnityEngine.Random.Range(12, 19);//在12到18的隨機一數
+            Throw.text = "" + number;
             // Add shows the total of roll + Power, not the added amount.
-            Add.text = "" + (num + 資料存檔.Character_Power[Which_role_to_choose]);
-            if (num + 資料存檔.Character_Power[Which_role_to_choose] > num2)
+            Add.text = "" + (number + 資料存檔.Character_Power[Which_role_to_choose]);
+            if (number + 資料存檔.Character_Power[Which_role_to_choose] > threshold)
             {
                 Result.text = "成功";
                 資料存檔.Character_Power[Which_role_to_choose]++;
@@ -554,14 +554,14 @@ public class 特殊事件按鈕設置 : MonoBehaviour
         {
             string[] pattern = new string[3];
             int[] R_pattern = new int[3];
-            int i, num;
+            int i, number;
             for (i = 0; i < 3; i++)
             {
                 // Each reel shows 1 to 4. Three matching reels happen with probability 4/64 =
                 // 1/16.
-                num = UnityEngine.Random.Range(1, 5);
-                R_pattern[i] = num;
-                switch (num)
+                number = UnityEngine.Random.Range(1, 5);
+                R_pattern[i] = number;
+                switch (number)
                 {
                     case 1:
                         pattern[i] = "♚";
