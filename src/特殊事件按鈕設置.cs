@@ -49,19 +49,19 @@ public class 特殊事件按鈕設置 : MonoBehaviour
 
         for (int k = 0; k < 5; k++)
         {
-            int value;
+            int Experience;
             // Experience needed to level up. Below level 6 it is 2^(level+1), so level 3 needs 16.
             // From level 6 on it is 50+15*(level-6), so level 8 needs 80.
             if (資料存檔.Character_Level[k] < 6)
-                value = (int)Mathf.Pow(2, (資料存檔.Character_Level[k] + 1));
+                Experience = (int)Mathf.Pow(2, (資料存檔.Character_Level[k] + 1));
             else if (資料存檔.Character_Level[k] >= 6)
-                value = 50 + 15 * (資料存檔.Character_Level[k] - 6);
+                Experience = 50 + 15 * (資料存檔.Character_Level[k] - 6);
             else
-                value = 0;
+                Experience = 0;
             // This appends the class name to Role before the stats are added, so each character
             // block starts with its class.
             Character_name(資料存檔.Character[k]);
-            Role = Role + "Level:" + 資料存檔.Character_Level[k] + "　經驗值：" + 資料存檔.Character_Experience[k] + "/" + value +
+            Role = Role + "Level:" + 資料存檔.Character_Level[k] + "　經驗值：" + 資料存檔.Character_Experience[k] + "/" + Experience +
             "\nHP:" + 資料存檔.Character_HP[k] + "/" + 資料存檔.Character_Physique[k] * 2 + "　MP:" + 資料存檔.Character_MP[k] +
             "/" + 資料存檔.Character_Knowledge[k] * 2 + "\n體質：" + 資料存檔.Character_Physique[k] + "　力量：" + 資料存檔.Character_Power[k] + "　知識：" + 資料存檔.Character_Knowledge[k] + "\n魔力：" + 資料存檔.Character_Magic[k] + "　速度：" + 資料存檔.Character_Speed[k] + "\n\n";
         }

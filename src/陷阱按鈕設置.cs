@@ -57,17 +57,17 @@ public class 陷阱按鈕設置 : MonoBehaviour
         Role = "";
         for (int i = 0; i < 5; i++)
         {
-            int HP = 0;
+            int Experience = 0;
             if (資料存檔.Character_Level[i] < 6)
             {
-                HP = (int)Mathf.Pow(2, 資料存檔.Character_Level[i] + 1);
+                Experience = (int)Mathf.Pow(2, 資料存檔.Character_Level[i] + 1);
             }
             else if (資料存檔.Character_Level[i] >= 6)
             {
-                HP = 50 + 15 * (資料存檔.Character_Level[i] - 6);
+                Experience = 50 + 15 * (資料存檔.Character_Level[i] - 6);
             }
             Character_name(資料存檔.Character[i]);
-            Role += "Level:" + 資料存檔.Character_Level[i] + "　經驗值：" + 資料存檔.Character_Experience[i] + "/" + HP + "\nHP:" + 資料存檔.Character_HP[i] + "/" + 資料存檔.Character_Physique[i] * 2 +
+            Role += "Level:" + 資料存檔.Character_Level[i] + "　經驗值：" + 資料存檔.Character_Experience[i] + "/" + Experience + "\nHP:" + 資料存檔.Character_HP[i] + "/" + 資料存檔.Character_Physique[i] * 2 +
         "　MP:" + 資料存檔.Character_MP[i] + "/" + 資料存檔.Character_Knowledge[i] * 2 + "\n體質：" + 資料存檔.Character_Physique[i] + "　力量：" + 資料存檔.Character_Power[i] + "　知識：" + 資料存檔.Character_Knowledge[i] + "\n魔力：" +
         資料存檔.Character_Magic[i] + "　速度：" + 資料存檔.Character_Speed[i] + "\n\n";
         }
