@@ -102,8 +102,6 @@ public class 進階地圖載入 : MonoBehaviour
             y = Random.Range(0, 12); //下樓梯座標
         } while (資料存檔.Map_size[x, y] != 1 || 資料存檔.Map_type[x, y] == 0);
 
-        Vector3 DOWN_stairs = 資料存檔.Map_Points[x, y];
-
         資料存檔.Map_mapper[x, y].color = DOWN_stairs_Color_dark_green;
         資料存檔.Map_size[x, y] = 3;  //將此地圖格子編號設為下個樓梯（編號3）
 
@@ -114,8 +112,6 @@ public class 進階地圖載入 : MonoBehaviour
             y = Random.Range(0, 12);//Boss房間座標
         } while (資料存檔.Map_size[x, y] != 1 || 資料存檔.Map_type[x, y] == 0);
 
-        Vector3 BOSS_room = 資料存檔.Map_Points[x, y];
-
         資料存檔.Map_mapper[x, y].color = BOSS_room_Color_red;
         資料存檔.Map_size[x, y] = 4; //將此地圖格子編號設為Boss房間（編號4）
 
@@ -125,8 +121,6 @@ public class 進階地圖載入 : MonoBehaviour
             x = Random.Range(0, 32);
             y = Random.Range(0, 12);//遺落的紙房間座標
         } while (資料存檔.Map_size[x, y] != 1 || 資料存檔.Map_type[x, y] == 0);
-
-        Vector3 Paper_room = 資料存檔.Map_Points[x, y];
 
         資料存檔.Map_mapper[x, y].color = Paper_room_Color_orange;
         資料存檔.Map_size[x, y] = 5; //將此地圖格子編號設為遺落的紙房間（編號5）
