@@ -87,13 +87,12 @@ public class 讀取資料 : MonoBehaviour
         {
             print("?");
             Debug.Log(Application.persistentDataPath);
-            ReadData_Player player = new ReadData_Player();
             StreamReader readData = new StreamReader(Path.Combine(Application.persistentDataPath, "save.json"));
             string Data = readData.ReadToEnd();
             readData.Close();
-            // Replaces the default instance. Arrays come back at whatever length the file holds,
-            // and the loops below read indices 0–4 and 0–9.
-            player = JsonUtility.FromJson<ReadData_Player>(Data); 
+            // Arrays come back at whatever length the file holds, and the loops below read indices
+            // 0–4 and 0–9.
+            ReadData_Player player = JsonUtility.FromJson<ReadData_Player>(Data); 
 
             資料存檔.Floor = player.Floor;
             // Assigns the loaded array itself to the static field instead of copying its elements.
